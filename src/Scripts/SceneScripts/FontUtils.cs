@@ -20,8 +20,8 @@ public class FontUtils : MonoBehaviour
 
 	public void PreCache()
 	{
-		CacheFont cFont = new CacheFont ();
-		PrecacheFontGlyphs(cFont.theFont, cFont.size, cFont.style, kPrecacheFontGlyphsString);
+		CacheFont cFont = FontTmp;
+		StartCoroutine(PrecacheFontGlyphs(cFont.theFont, cFont.size, cFont.style, kPrecacheFontGlyphsString));
 	}
 
 

@@ -7,7 +7,7 @@ public class GameMgr : Singleton<GameMgr> {
 	[HideInInspector]public bool canBack=true;
 	public Audios Audios;
 	public Scenes Scenes;
-	public Tuner Tuner;
+	public TimingTuning Tuner;
 	public GameObject BannerGroup;
 	public BannerController BannerController;
 	public Settings Settings;
@@ -76,7 +76,7 @@ public class GameMgr : Singleton<GameMgr> {
 		lastShowRemoveAdsTime = TechMgr.Stats.AppTimeInSeconds;
 		interstitialLogicArray = OGTechUtil.ConvertStringtoIntArray (TechMgr.Remote.Config.AdInterstitialShowLogic);	
 		for (int i = 0; i < interstitialLogicArray.Length/2; i++) {
-			interstitialLogicDic.Add (interstitialLogicArray [2*i], interstitialLogicArray [2*i+1]);
+			interstitialLogicDic [interstitialLogicArray [2*i]] = interstitialLogicArray [2*i+1];
 			Debug.Log (interstitialLogicArray [2*i] + " " + interstitialLogicArray [2*i+1]);
 		}
 

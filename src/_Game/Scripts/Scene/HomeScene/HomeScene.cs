@@ -9,7 +9,6 @@ using Tao;
 using Tao.Data;
 using Firebase;
 using Firebase.Analytics;
-using TechMgr;
 
 public partial class HomeScene : BaseScene
 {

@@ -7,7 +7,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using CitrusFramework;
 using PingPongVer5.StageMode;
-using TechMgr;
 using Firebase;
 using Firebase.Analytics;
 using UnityEngine.Purchasing;

@@ -197,9 +197,9 @@ public class RivalModeTutorial : MonoBehaviour {
 		People10Line3Group.transform.localScale = Vector3.one * GameMgr.Instance.UIScaleFactor;
 		People10Line4Group.transform.localScale = Vector3.one * GameMgr.Instance.UIScaleFactor;
 
-		People10Line1Group.transform.localPosition = People10Line4Group.transform.localPosition * GameMgr.Instance.UIScaleFactor;
-		People10Line2Group.transform.localPosition = People10Line4Group.transform.localPosition * GameMgr.Instance.UIScaleFactor;
-		People10Line3Group.transform.localPosition = People10Line4Group.transform.localPosition * GameMgr.Instance.UIScaleFactor;
+		People10Line1Group.transform.localPosition = People10Line1Group.transform.localPosition * GameMgr.Instance.UIScaleFactor;
+		People10Line2Group.transform.localPosition = People10Line2Group.transform.localPosition * GameMgr.Instance.UIScaleFactor;
+		People10Line3Group.transform.localPosition = People10Line3Group.transform.localPosition * GameMgr.Instance.UIScaleFactor;
 		People10Line4Group.transform.localPosition = People10Line4Group.transform.localPosition * GameMgr.Instance.UIScaleFactor;
 
 		People25HiDialogImage.transform.localPosition = People25HiDialogImage.transform.localPosition * GameMgr.Instance.UIScaleFactor;
@@ -344,5 +344,32 @@ public class RivalModeTutorial : MonoBehaviour {
 		LeanTween.moveLocalX(BTCore.ManAImage.gameObject, -2000f, 0.3f).setEase(LeanTweenType.easeInBack);
 		yield return new WaitForSeconds(0.7f);
 		IsKnowTheRuleClick = true;
+	}
+	public void Init()
+	{
+		if (isInit) { return; }
+		isInit = true;
+		Scene = FindObjectOfType<RivalModeScene>();
+		BTCore = FindObjectOfType<Core>();
+		ResolutionAdjust();
+	}
+	public void Tutorial_OnSkipAlert2_OKBtnClick() {
+		SkipAlertOKBtn.raycastTarget = false;
+		GameMgr.Instance.canBack = false;
+		IsTutorialSkip = true;
+		TechMgr.Datastore.GameDb.isTutorialPass = true;
+		TechMgr.Datastore.SaveGameDbToDiskIfOk();
+		GameMgr.Instance.SetCurScene(GameMgr.SceneEnum.RivalModeScene);
+		LeanTween.scale(SkipAlertBGImage.gameObject, Vector3.zero, 0.15f).setEase(LeanTweenType.easeInBack).setOnComplete(() => {
+			IsSkipAlertShow = false;
+			SkipTutorialAlertGroup.SetActive(false);
+		});
+		SkipBtnHide();
+		StartCoroutine(Tutorial_SkipEndAnim());
+	}
+	private IEnumerator Tutorial_SkipEndAnim() {
+		yield return StartCoroutine(TutorialEndAnim());
+		Reset_AllDataAfterTutorialPass();
+		GameMgr.Instance.canBack = true;
 	}
 }

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class OGStatsDb
+{
+    public DateTime dateTimeFirstActive;
+    public float accumAppTimeInSeconds;
+}

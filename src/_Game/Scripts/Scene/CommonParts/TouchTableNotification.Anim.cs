@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public partial class TouchTableNotification : MonoBehaviour
+{
+    public void PlayAnim()
+    {
+        MaskTrans.gameObject.SetActive(true);
+        StartCoroutine(touchTableNotificationEffect());
+    }
+}

@@ -1,0 +1,6 @@
+namespace PingPongVer5.StageMode
+{
+    public enum MovementPart
+    {
+    }
+}

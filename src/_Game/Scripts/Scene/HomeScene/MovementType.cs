@@ -1,0 +1,7 @@
+namespace PingPongVer5.StageMode
+{
+    public enum MovementType
+    {
+        Normal
+    }
+}

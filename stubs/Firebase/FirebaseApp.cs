@@ -1,0 +1,27 @@
+// Stand-in for the Firebase SDK (Firebase): the dependency check answers at once that everything is
+// available, since nothing is missing here.
+using System.Threading.Tasks;
+
+namespace Firebase
+{
+    public enum DependencyStatus
+    {
+        Available,
+        UnavailableDisabled,
+        UnavailableInvalid,
+        UnavilableMissing,
+        UnavailablePermission,
+        UnavailableUpdating,
+        UnavailableUpdaterequired,
+        UnavailableOther,
+    }
+
+    public static class FirebaseApp
+    {
+        /// <summary>An already completed task with DependencyStatus.Available.</summary>
+        public static Task<DependencyStatus> CheckAndFixDependenciesAsync()
+        {
+            return Task.FromResult(DependencyStatus.Available);
+        }
+    }
+}

@@ -1,0 +1,25 @@
+// Stand-in for the in-house analytics service behind TechMgr (OGAnalytics): there is no analytics server;
+// it keeps the user's automatic data and logs what it would post.
+using System;
+using UnityEngine;
+
+public class OGAnalytics
+{
+    public OGAnalyticsAutoDb m_autoDb = new OGAnalyticsAutoDb();
+
+    /// <summary>Logs the data it would post to the analytics server.</summary>
+    public void PostDataToServerIfOk()
+    {
+        Debug.Log("OGAnalytics PostDataToServerIfOk: no analytics server; would post userGuid=" + m_autoDb.userGuid
+            + " viralSurveyScore=" + m_autoDb.viralSurveyScore);
+    }
+}
+
+/// <summary>The user's automatic analytics data.</summary>
+[Serializable]
+public class OGAnalyticsAutoDb
+{
+    /// <summary>-1 until the user answers the viral survey.</summary>
+    public int viralSurveyScore = -1;
+    public string userGuid = Guid.NewGuid().ToString();
+}

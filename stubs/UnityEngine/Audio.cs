@@ -1,0 +1,43 @@
+// Stand-in for the Unity engine (UnityEngine): audio. AudioClip is blank art; AudioSource keeps its
+// settings and whether it is playing; no sound is made.
+using System;
+
+namespace UnityEngine
+{
+    public sealed class AudioClip : Object
+    {
+        public AudioClip()
+        {
+        }
+
+        public AudioClip(string name)
+        {
+            this.name = name;
+        }
+    }
+
+    public sealed class AudioSource : Behaviour
+    {
+        private AudioClip m_clip;
+        private bool m_loop;
+        private float m_pitch = 1f;
+        private float m_volume = 1f;
+        private float m_panStereo;
+        private bool m_mute;
+        [NonSerialized] private bool m_isPlaying;
+
+        public AudioClip clip { get { return m_clip; } set { m_clip = value; } }
+        public bool loop { get { return m_loop; } set { m_loop = value; } }
+        public float pitch { get { return m_pitch; } set { m_pitch = value; } }
+        public float volume { get { return m_volume; } set { m_volume = Mathf.Clamp01(value); } }
+        public float panStereo { get { return m_panStereo; } set { m_panStereo = Mathf.Clamp(value, -1f, 1f); } }
+        public bool mute { get { return m_mute; } set { m_mute = value; } }
+
+        /// <summary>True after Play until Pause or Stop.</summary>
+        public bool isPlaying { get { return m_isPlaying; } }
+
+        public void Play() { m_isPlaying = true; }
+        public void Pause() { m_isPlaying = false; }
+        public void Stop() { m_isPlaying = false; }
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test gets a fresh engine, an empty data folder and the host's scene; the game's log is kept in Log.
+public abstract class SceneTest : IDisposable
+{
+    protected readonly StringWriter Log = new StringWriter();
+    readonly TextWriter stdout = Console.Out;
+
+    protected SceneTest()
+    {
+        PlayerLoop.Reset();
+        Application.persistentDataPath = Directory.CreateTempSubdirectory("pingpong-test").FullName;
+        Console.SetOut(Log);
+    }
+
+    // Builds the scene and runs the first frame: TechMgr.Start -> GameMgr.Init.
+    protected void Start()
+    {
+        SceneBuilder.Build();
+        PlayerLoop.RunFrame(Commands.FrameTime);
+    }
+
+    protected static void Wait(float seconds)
+    {
+        for (int i = 0; i < Math.Round(seconds / Commands.FrameTime); i++)
+            PlayerLoop.RunFrame(Commands.FrameTime);
+    }
+
+    protected static void Press(KeyCode key)
+    {
+        PlayerLoop.PressKey(key);
+        PlayerLoop.RunFrame(Commands.FrameTime);
+    }
+
+    // Let's Fight from home (through the first-time alert when it shows) until the rival mode scene is up.
+    protected void PlayFromHome()
+    {
+        Find<HomeScene>().OnLetsFightBtnClick_CheckSurvey();
+        if (Game.curSceneState == GameMgr.SceneEnum.HomeScene_AlertShow)
+            Find<HomeScene>().OnCustomAlertClick();
+        Wait(3f);
+    }
+
+    protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
+    protected static GameMgr Game => Singleton<GameMgr>.Instance;
+    protected static GameDb Db => TechMgr.Datastore.GameDb;
+
+    public void Dispose()
+    {
+        Console.SetOut(stdout);
+    }
+}
