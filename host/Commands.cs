@@ -59,7 +59,7 @@ public static class Commands
         method.Invoke(method.IsStatic ? null : Loaded(type), parameters);
     }
 
-    // print Type.member.member...: a value of a loaded object (or a static one).
+    // print Type.member.member...: a value of a loaded object (or a static one); a number indexes a list.
     static object Print(string arg)
     {
         string[] names = arg.Split('.');
@@ -69,6 +69,11 @@ public static class Commands
         object value = isStatic ? null : Loaded(type);
         for (int i = 1; i < names.Length; i++)
         {
+            if (value is IList list && int.TryParse(names[i], out int index))
+            {
+                value = list[index];
+                continue;
+            }
             Type current = value == null ? type : value.GetType();
             BindingFlags flags = any | (value == null ? BindingFlags.Static : BindingFlags.Instance);
             FieldInfo field = current.GetField(names[i], flags);

@@ -9,12 +9,6 @@ namespace Firebase.Analytics
     {
         private static volatile bool s_collectionEnabled = true;
 
-        /// <summary>Whether calls are logged (default true).</summary>
-        public static bool IsCollectionEnabled
-        {
-            get { return s_collectionEnabled; }
-        }
-
         public static void SetAnalyticsCollectionEnabled(bool enabled)
         {
             s_collectionEnabled = enabled;
@@ -51,17 +45,7 @@ namespace Firebase.Analytics
             Write("LogEvent: " + name + " " + parameterName + "=" + parameterValue.ToString(CultureInfo.InvariantCulture));
         }
 
-        public static void LogEvent(string name, string parameterName, long parameterValue)
-        {
-            Write("LogEvent: " + name + " " + parameterName + "=" + parameterValue.ToString(CultureInfo.InvariantCulture));
-        }
-
         public static void LogEvent(string name, string parameterName, float parameterValue)
-        {
-            Write("LogEvent: " + name + " " + parameterName + "=" + parameterValue.ToString(CultureInfo.InvariantCulture));
-        }
-
-        public static void LogEvent(string name, string parameterName, double parameterValue)
         {
             Write("LogEvent: " + name + " " + parameterName + "=" + parameterValue.ToString(CultureInfo.InvariantCulture));
         }

@@ -7,18 +7,11 @@ namespace Firebase
     public enum DependencyStatus
     {
         Available,
-        UnavailableDisabled,
-        UnavailableInvalid,
-        UnavilableMissing,
-        UnavailablePermission,
-        UnavailableUpdating,
-        UnavailableUpdaterequired,
         UnavailableOther,
     }
 
     public static class FirebaseApp
     {
-        /// <summary>An already completed task with DependencyStatus.Available.</summary>
         public static Task<DependencyStatus> CheckAndFixDependenciesAsync()
         {
             return Task.FromResult(DependencyStatus.Available);

@@ -5,8 +5,6 @@ using UnityEngine;
 
 public enum LeanTweenType
 {
-    notUsed,
-    linear,
     easeOutQuint,
     easeInOutQuint,
     easeInSine,
@@ -40,12 +38,8 @@ public class LTDescr
         this.createdFrame = createdFrame;
     }
 
-    /// <summary>The ease is kept for show only: the stand-in moves linearly.</summary>
-    public LeanTweenType tweenType { get; private set; } = LeanTweenType.linear;
-
     public LTDescr setEase(LeanTweenType easeType)
     {
-        tweenType = easeType;
         return this;
     }
 
@@ -55,14 +49,14 @@ public class LTDescr
         return this;
     }
 
-    /// <summary>Goes there and back: -1 for ever (never completes), n: n cycles, ending on the start value.</summary>
+    // There and back: -1 for ever (never completes), n: n cycles, ending on the start value.
     public LTDescr setLoopPingPong(int loops)
     {
         m_loopPingPong = loops < 0 ? -1 : loops;
         return this;
     }
 
-    /// <summary>Moves the tween on by dt seconds; true when it has reached its end (end value set).</summary>
+    // Moves on by dt seconds; true when it has reached its end (end value set).
     internal bool Advance(float dt)
     {
         m_passed += dt;

@@ -1,7 +1,6 @@
-// Stand-in for the LeanTween tween library: tweens of local position, scale, z rotation, UI alpha and plain
-// values, and delayed calls. They advance in PlayerLoop's tween step by Time.deltaTime, linearly whatever
-// the ease, starting in the frame after the one they were made in; at their end they set the exact target
-// value and then call onComplete. Tweens of destroyed GameObjects are dropped silently.
+// Stand-in for the LeanTween tween library: tweens of local position, scale, z rotation, UI alpha and values,
+// and delayed calls. They advance linearly in PlayerLoop's tween step from the frame after they were made in,
+// set the exact end value, then call onComplete. Tweens of destroyed GameObjects are dropped silently.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -16,8 +15,6 @@ public static class LeanTween
         PlayerLoop.onTweenStep += Step;
         PlayerLoop.onReset += cancelAll;
     }
-
-    // ---- Tweens of a GameObject's transform ----
 
     public static LTDescr moveLocalX(GameObject gameObject, float to, float time)
     {
@@ -47,7 +44,6 @@ public static class LeanTween
         return Add(gameObject, time, k => t.localScale = LTDescr.Lerp(from, to, k));
     }
 
-    /// <summary>Turns localEulerAngles.z to the given angle (degrees).</summary>
     public static LTDescr rotateZ(GameObject gameObject, float to, float time)
     {
         Transform t = gameObject.transform;
@@ -55,15 +51,11 @@ public static class LeanTween
         return Add(gameObject, time, k => { Vector3 e = t.localEulerAngles; e.z = LTDescr.Lerp(from, to, k); t.localEulerAngles = e; });
     }
 
-    // ---- Tweens of UI colors ----
-
-    /// <summary>Fades the alpha of the Graphic (Image or Text) on the RectTransform's GameObject.</summary>
     public static LTDescr alpha(RectTransform rectTransform, float to, float time)
     {
         return Fade(rectTransform, rectTransform.gameObject.GetComponent<Graphic>(), to, time);
     }
 
-    /// <summary>Fades the alpha of the Text on the RectTransform's GameObject.</summary>
     public static LTDescr textAlpha(RectTransform rectTransform, float to, float time)
     {
         return Fade(rectTransform, rectTransform.gameObject.GetComponent<Text>(), to, time);
@@ -86,21 +78,16 @@ public static class LeanTween
         });
     }
 
-    // ---- Tweens of plain values ----
-
-    /// <summary>Calls the callback every step with a value going from `from` to `to`.</summary>
     public static LTDescr value(GameObject gameObject, Action<float> callOnUpdate, float from, float to, float time)
     {
         return Add(gameObject, time, k => callOnUpdate(LTDescr.Lerp(from, to, k)));
     }
 
-    /// <summary>Calls the callback every step with a Vector2 going from `from` to `to`.</summary>
     public static LTDescr value(GameObject gameObject, Action<Vector2> callOnUpdate, Vector2 from, Vector2 to, float time)
     {
         return Add(gameObject, time, k => callOnUpdate(LTDescr.Lerp(from, to, k)));
     }
 
-    /// <summary>Calls the action once `delay` seconds of game time have passed.</summary>
     public static LTDescr delayedCall(float delay, Action callback)
     {
         LTDescr tween = Add(null, delay, null);
@@ -108,9 +95,7 @@ public static class LeanTween
         return tween;
     }
 
-    // ---- Cancelling ----
-
-    /// <summary>Drops every tween of the GameObject, without calling their onComplete.</summary>
+    // Drops the tweens without calling their onComplete.
     public static void cancel(GameObject gameObject)
     {
         if (ReferenceEquals(gameObject, null)) return;
@@ -124,14 +109,11 @@ public static class LeanTween
         }
     }
 
-    /// <summary>Drops every tween and delayed call, without calling their onComplete.</summary>
     public static void cancelAll()
     {
         foreach (LTDescr tween in s_tweens) tween.cancelled = true;
         s_tweens.Clear();
     }
-
-    // ---- The step ----
 
     private static LTDescr Add(GameObject target, float time, Action<float> apply)
     {
@@ -140,7 +122,6 @@ public static class LeanTween
         return tween;
     }
 
-    /// <summary>Advances every tween by Time.deltaTime (PlayerLoop's tween step).</summary>
     internal static void Step()
     {
         float dt = Time.deltaTime;

@@ -2,20 +2,17 @@
 // maker's cross-promotion ads). No ad network is reached: a load fills at once, showing is logged.
 using UnityEngine;
 
-/// <summary>The ad network: tracks whether an interstitial and a video are loaded.</summary>
 public class OGAd
 {
     private bool m_interstitialLoaded;
     private bool m_videoLoaded;
 
-    /// <summary>Loads an interstitial; it is filled at once.</summary>
     public void LoadInterstitial()
     {
         m_interstitialLoaded = true;
         Debug.Log("OGAd LoadInterstitial: filled");
     }
 
-    /// <summary>Loads a rewarded video; it is filled at once.</summary>
     public void LoadVideo()
     {
         m_videoLoaded = true;
@@ -32,7 +29,6 @@ public class OGAd
         return m_videoLoaded;
     }
 
-    /// <summary>Shows the loaded interstitial and uses it up.</summary>
     public void ShowInterstitial()
     {
         if (!m_interstitialLoaded)
@@ -45,7 +41,6 @@ public class OGAd
     }
 }
 
-/// <summary>The maker's own cross-promotion ads.</summary>
 public class OGCrossSell
 {
     public void ShowFullAd()

@@ -7,7 +7,6 @@ public class OGAnalytics
 {
     public OGAnalyticsAutoDb m_autoDb = new OGAnalyticsAutoDb();
 
-    /// <summary>Logs the data it would post to the analytics server.</summary>
     public void PostDataToServerIfOk()
     {
         Debug.Log("OGAnalytics PostDataToServerIfOk: no analytics server; would post userGuid=" + m_autoDb.userGuid
@@ -15,11 +14,9 @@ public class OGAnalytics
     }
 }
 
-/// <summary>The user's automatic analytics data.</summary>
 [Serializable]
 public class OGAnalyticsAutoDb
 {
-    /// <summary>-1 until the user answers the viral survey.</summary>
     public int viralSurveyScore = -1;
     public string userGuid = Guid.NewGuid().ToString();
 }

@@ -7,7 +7,6 @@ public class OGGeoip
 {
     public delegate void DetectCountryDelegate(bool isDetectSuccess, string iso_code, string geoname_id, GeoipData.Names names);
 
-    /// <summary>Answers at once: not detected, no country.</summary>
     public void DetectCountry(DetectCountryDelegate callback)
     {
         Debug.Log("OGGeoip DetectCountry: no geo-ip server reachable, country unknown");
@@ -15,18 +14,11 @@ public class OGGeoip
     }
 }
 
-/// <summary>A geo-ip answer: the country's ISO code, GeoNames id and names.</summary>
 [Serializable]
 public class GeoipData
 {
     [Serializable]
     public class Names
     {
-        public string en;
-        public string zh_CN;
     }
-
-    public string iso_code;
-    public string geoname_id;
-    public Names names;
 }

@@ -7,11 +7,10 @@ public class OGRemote
     public OGRemoteConfig Config = new OGRemoteConfig();
 }
 
-/// <summary>The remotely tunable settings, at their local defaults.</summary>
 [Serializable]
 public class OGRemoteConfig
 {
-    /// <summary>"attempts,seconds" pairs: after that many attempts, an interstitial at most every that many seconds.</summary>
+    // "attempts,seconds" pairs: after that many attempts, an interstitial at most every that many seconds.
     public string AdInterstitialShowLogic = "3,120,6,60";
     public int AdBannerShowFromStageNum = 2;
     public int AdInterstitialShowFromStageNum = 2;

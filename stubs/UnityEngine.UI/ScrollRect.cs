@@ -1,10 +1,9 @@
 // Stand-in for Unity's UI module (UnityEngine.UI): ScrollRect keeps its scroll position, Shadow is a
 // drop-shadow effect the game only switches on and off (Behaviour.enabled); nothing is drawn.
-using UnityEngine;
 
 namespace UnityEngine.UI
 {
-    /// <summary>A scroll view; only its vertical position (1 = top, 0 = bottom) is kept.</summary>
+    // Only the vertical position (1 = top, 0 = bottom) is kept.
     public class ScrollRect : MonoBehaviour
     {
         private float m_verticalNormalizedPosition = 1f;
@@ -16,7 +15,6 @@ namespace UnityEngine.UI
         }
     }
 
-    /// <summary>A drop-shadow effect on a UI element; only `enabled` (inherited) matters.</summary>
     public class Shadow : MonoBehaviour
     {
     }

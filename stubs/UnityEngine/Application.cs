@@ -11,13 +11,8 @@ namespace UnityEngine
         internal static double s_time;
         internal static double s_realtime;
 
-        /// <summary>The length of the current frame in seconds.</summary>
         public static float deltaTime { get; internal set; }
 
-        /// <summary>Game time in seconds since the start.</summary>
-        public static float time { get { return (float)s_time; } }
-
-        /// <summary>Seconds since the start (advanced with the frames here).</summary>
         public static float realtimeSinceStartup { get { return (float)s_realtime; } }
 
         public static int frameCount { get; internal set; }
@@ -48,7 +43,6 @@ namespace UnityEngine
     public enum NetworkReachability
     {
         NotReachable,
-        ReachableViaCarrierDataNetwork,
         ReachableViaLocalAreaNetwork,
     }
 
@@ -56,11 +50,9 @@ namespace UnityEngine
     {
         private static string s_persistentDataPath;
 
-        /// <summary>False: this is a player, not the editor.</summary>
         public static bool isEditor { get { return false; } }
 
-        /// <summary>The folder for saved data: a folder under the temp dir unless set (host, tests);
-        /// created when read.</summary>
+        // A folder under the temp dir unless set (host, tests); created when read.
         public static string persistentDataPath
         {
             get
@@ -77,13 +69,11 @@ namespace UnityEngine
             get { return NetworkReachability.ReachableViaLocalAreaNetwork; }
         }
 
-        /// <summary>Writes the URL to the log.</summary>
         public static void OpenURL(string url)
         {
             Debug.Log("Application.OpenURL: " + url);
         }
 
-        /// <summary>Logs it and sets PlayerLoop.QuitRequested (the host stops).</summary>
         public static void Quit()
         {
             Debug.Log("Application.Quit");
@@ -91,17 +81,11 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Writes one line per call to the current Console.Out.</summary>
     public static class Debug
     {
         public static void Log(object message)
         {
             Write("", message);
-        }
-
-        public static void LogWarning(object message)
-        {
-            Write("Warning: ", message);
         }
 
         public static void LogError(object message)
@@ -122,8 +106,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
-        Backspace = 8,
         Return = 13,
         Escape = 27,
         Space = 32,
@@ -134,7 +116,7 @@ namespace UnityEngine
         private static readonly HashSet<KeyCode> s_pending = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> s_down = new HashSet<KeyCode>();
 
-        /// <summary>True during the frame after PlayerLoop.PressKey(key).</summary>
+        // True during the frame after PlayerLoop.PressKey(key).
         public static bool GetKeyDown(KeyCode key)
         {
             return s_down.Contains(key);

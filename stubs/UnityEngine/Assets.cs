@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): art assets. Sprite is blank art; Font remembers the
 // characters requested for its glyph cache; Texture2D holds RGBA pixels, reads the (blank, black)
 // screen and encodes a valid PNG.
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
@@ -11,59 +10,28 @@ namespace UnityEngine
 {
     public sealed class Sprite : Object
     {
-        public Sprite()
-        {
-        }
-
-        public Sprite(string name)
-        {
-            this.name = name;
-        }
     }
 
     public enum FontStyle
     {
         Normal,
-        Bold,
-        Italic,
-        BoldAndItalic,
     }
 
     public sealed class Font : Object
     {
         private readonly HashSet<char> m_requested = new HashSet<char>();
-        private readonly StringBuilder m_requestedInOrder = new StringBuilder();
 
-        public Font()
-        {
-        }
-
-        public Font(string name)
-        {
-            this.name = name;
-        }
-
-        /// <summary>The characters requested so far (each once).</summary>
         public HashSet<char> RequestedCharacters
         {
             get { return m_requested; }
         }
 
-        /// <summary>The characters requested so far, each once, in request order.</summary>
-        public string requestedCharacters
-        {
-            get { return m_requestedInOrder.ToString(); }
-        }
-
-        /// <summary>Remembers the characters (Unity renders them into the font texture).</summary>
-        public void RequestCharactersInTexture(string characters, int size = 0, FontStyle style = FontStyle.Normal)
+        // Remembers the characters (Unity renders them into the font texture).
+        public void RequestCharactersInTexture(string characters, int size, FontStyle style)
         {
             foreach (char ch in characters ?? "")
             {
-                if (m_requested.Add(ch))
-                {
-                    m_requestedInOrder.Append(ch);
-                }
+                m_requested.Add(ch);
             }
         }
     }
@@ -81,10 +49,7 @@ namespace UnityEngine
             m_pixels = new byte[width * height * 4];
         }
 
-        public int width { get { return m_width; } }
-        public int height { get { return m_height; } }
-
-        /// <summary>Copies a rectangle of the screen to (destX, destY); the screen is blank here: black, opaque.</summary>
+        // Copies a rectangle of the screen to (destX, destY); the screen is blank here: black, opaque.
         public void ReadPixels(Rect source, int destX, int destY)
         {
             int w = (int)source.width;
@@ -116,7 +81,7 @@ namespace UnityEngine
         {
         }
 
-        /// <summary>An RGBA8 PNG of the pixels (top row first).</summary>
+        // An RGBA8 PNG of the pixels (top row first).
         public byte[] EncodeToPNG()
         {
             MemoryStream png = new MemoryStream();

@@ -6,14 +6,6 @@ namespace UnityEngine
 {
     public sealed class AudioClip : Object
     {
-        public AudioClip()
-        {
-        }
-
-        public AudioClip(string name)
-        {
-            this.name = name;
-        }
     }
 
     public sealed class AudioSource : Behaviour
@@ -23,7 +15,6 @@ namespace UnityEngine
         private float m_pitch = 1f;
         private float m_volume = 1f;
         private float m_panStereo;
-        private bool m_mute;
         [NonSerialized] private bool m_isPlaying;
 
         public AudioClip clip { get { return m_clip; } set { m_clip = value; } }
@@ -31,9 +22,7 @@ namespace UnityEngine
         public float pitch { get { return m_pitch; } set { m_pitch = value; } }
         public float volume { get { return m_volume; } set { m_volume = Mathf.Clamp01(value); } }
         public float panStereo { get { return m_panStereo; } set { m_panStereo = Mathf.Clamp(value, -1f, 1f); } }
-        public bool mute { get { return m_mute; } set { m_mute = value; } }
 
-        /// <summary>True after Play until Pause or Stop.</summary>
         public bool isPlaying { get { return m_isPlaying; } }
 
         public void Play() { m_isPlaying = true; }

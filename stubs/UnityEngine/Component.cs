@@ -44,24 +44,9 @@ namespace UnityEngine
             return m_gameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return m_gameObject.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return m_gameObject.GetComponents<T>();
-        }
-
         public T GetComponentInChildren<T>()
         {
             return m_gameObject.GetComponentInChildren<T>();
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            return m_gameObject.GetComponentsInChildren<T>(includeInactive);
         }
 
         internal virtual void DestroyComponent()
@@ -98,14 +83,13 @@ namespace UnityEngine
         [NonSerialized] internal bool m_awoken;
         [NonSerialized] internal bool m_started;
 
-        /// <summary>Runs the routine at once up to its first yield; null (with an error logged) when the
-        /// GameObject is inactive.</summary>
+        // Runs the routine at once up to its first yield; null (an error logged) if the GameObject is inactive.
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return StartNamed(routine, null);
         }
 
-        /// <summary>Starts the parameterless IEnumerator method of that name (private ones too).</summary>
+        // Starts the parameterless IEnumerator method of that name (private ones too).
         public Coroutine StartCoroutine(string methodName)
         {
             if (!CanStartCoroutine())
@@ -160,20 +144,10 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>Stops the coroutines of this behaviour started with StartCoroutine(methodName).</summary>
+        // Stops the coroutines of this behaviour started with StartCoroutine(methodName).
         public void StopCoroutine(string methodName)
         {
             CoroutineRunner.StopByName(this, methodName);
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            CoroutineRunner.Stop(routine);
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            CoroutineRunner.StopByRoutine(this, routine);
         }
 
         public void StopAllCoroutines()

@@ -10,8 +10,8 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>Resume at the first coroutine step at least this many seconds of game time later.
-    /// The due time is kept per yield, so one instance can be yielded again and again.</summary>
+    // Resumes at the first coroutine step at least this many seconds of game time later. The due time
+    // is kept per yield, so one instance can be yielded again and again.
     public sealed class WaitForSeconds : YieldInstruction
     {
         internal readonly float m_Seconds;
@@ -22,12 +22,11 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Resume at the end of the current frame (of the next one if yielded at a frame's end).</summary>
+    // Resumes at the end of the current frame (of the next one if yielded at a frame's end).
     public sealed class WaitForEndOfFrame : YieldInstruction
     {
     }
 
-    /// <summary>A running coroutine; yield it to wait until it finishes.</summary>
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour m_owner;
@@ -164,7 +163,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>One coroutine step: the frame's (after Update) or the end-of-frame one.</summary>
+        // One coroutine step: the frame's (after Update) or the end-of-frame one.
         internal static void Step(bool endOfFrame)
         {
             s_step++;
@@ -226,17 +225,6 @@ namespace UnityEngine
             foreach (Coroutine c in s_active.ToArray())
             {
                 if (ReferenceEquals(c.m_owner, owner) && c.m_methodName == methodName)
-                {
-                    Stop(c);
-                }
-            }
-        }
-
-        internal static void StopByRoutine(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine c in s_active.ToArray())
-            {
-                if (ReferenceEquals(c.m_owner, owner) && ReferenceEquals(c.m_routine, routine))
                 {
                     Stop(c);
                 }

@@ -29,15 +29,6 @@ namespace UnityEngine
             Transform.s_roots.Add(m_transform);
         }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type type in components)
-            {
-                AddComponent(type);
-            }
-        }
-
-        /// <summary>Always a RectTransform here.</summary>
         public Transform transform
         {
             get { return m_transform; }
@@ -137,8 +128,8 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
-        /// <summary>Makes the component with its type's constructor (private ones too); Awake runs at once
-        /// if this GameObject is active in the hierarchy, else when it first becomes so.</summary>
+        // Makes the component with its type's constructor (private ones too); Awake runs at once if this
+        // GameObject is active in the hierarchy, else when it first becomes so.
         public Component AddComponent(Type componentType)
         {
             if (m_destroyed)
@@ -171,7 +162,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The first component assignable to T, else null.</summary>
         public T GetComponent<T>()
         {
             foreach (Component c in m_components)
@@ -182,18 +172,6 @@ namespace UnityEngine
                 }
             }
             return default(T);
-        }
-
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in m_components)
-            {
-                if (!c.m_destroyed && type.IsInstanceOfType(c))
-                {
-                    return c;
-                }
-            }
-            return null;
         }
 
         public T[] GetComponents<T>()
@@ -209,7 +187,7 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        /// <summary>This GameObject first, then its children depth-first (inactive ones included).</summary>
+        // This GameObject first, then its children depth-first (inactive ones included).
         public T GetComponentInChildren<T>()
         {
             T found = GetComponent<T>();
@@ -226,27 +204,6 @@ namespace UnityEngine
                 }
             }
             return default(T);
-        }
-
-        /// <summary>The components of type T in this GameObject and its children, depth-first.</summary>
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            List<T> list = new List<T>();
-            CollectInChildren(this, includeInactive, list);
-            return list.ToArray();
-        }
-
-        private static void CollectInChildren<T>(GameObject go, bool includeInactive, List<T> list)
-        {
-            if (!includeInactive && !go.activeInHierarchy)
-            {
-                return;
-            }
-            list.AddRange(go.GetComponents<T>());
-            foreach (Transform child in go.m_transform.m_children)
-            {
-                CollectInChildren(child.m_gameObject, includeInactive, list);
-            }
         }
 
         // Children first, then the components (coroutines stop); leaves the parent's child list.

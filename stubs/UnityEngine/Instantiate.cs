@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): Instantiate's copying, done by reflection the way
 // Unity's serializer copies a prefab: engine types copy every field not marked [NonSerialized], game
-// types their public and [SerializeField] fields; references into the copied hierarchy are remapped.
+// types their public fields; references into the copied hierarchy are remapped.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -84,9 +84,8 @@ namespace UnityEngine
                     }
                     if (!engineType)
                     {
-                        bool serialized = f.IsPublic || f.IsDefined(typeof(SerializeField), false);
                         // Unity's serializer skips readonly fields and delegates.
-                        if (!serialized || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType))
+                        if (!f.IsPublic || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType))
                         {
                             continue;
                         }

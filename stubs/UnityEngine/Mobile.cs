@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): the phone's parts the tech framework reaches -
-// TouchScreenKeyboard (done at once) and AndroidJavaObject/AndroidJavaClass, a stand-in device that
+// TouchScreenKeyboard (never opened here) and AndroidJavaObject/AndroidJavaClass, a stand-in device that
 // answers the calls of GetUniqueDeviceID with this device's android_id.
 using System;
 using System.Security.Cryptography;
@@ -9,32 +9,12 @@ namespace UnityEngine
     public enum TouchScreenKeyboardType
     {
         Default,
-        ASCIICapable,
-        NumbersAndPunctuation,
-        URL,
-        NumberPad,
-        PhonePad,
-        NamePhonePad,
-        EmailAddress,
     }
 
     public sealed class TouchScreenKeyboard
     {
-        public string text { get; set; }
-        public bool done { get; private set; }
-
-        private TouchScreenKeyboard(string text)
-        {
-            this.text = text;
-            done = true;
-        }
-
-        /// <summary>A keyboard that is done at once with the given text.</summary>
-        public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType = TouchScreenKeyboardType.Default,
-            bool autocorrection = true, bool multiline = false, bool secure = false, bool alert = false, string textPlaceholder = "")
-        {
-            return new TouchScreenKeyboard(text);
-        }
+        public string text { get; }
+        public bool done { get; }
     }
 
     public class AndroidJavaObject
@@ -45,7 +25,7 @@ namespace UnityEngine
 
         private readonly string m_className;
 
-        public AndroidJavaObject(string className, params object[] args)
+        public AndroidJavaObject(string className)
         {
             m_className = className;
         }
@@ -59,18 +39,13 @@ namespace UnityEngine
             return Unanswered<T>("GetStatic", fieldName);
         }
 
-        public T Call<T>(string methodName, params object[] args)
+        public T Call<T>(string methodName)
         {
             if (m_className == "android.app.Activity" && methodName == "getContentResolver")
             {
                 return Answer<T>(new AndroidJavaObject("android.content.ContentResolver"));
             }
             return Unanswered<T>("Call", methodName);
-        }
-
-        public void Call(string methodName, params object[] args)
-        {
-            Unanswered<object>("Call", methodName);
         }
 
         public T CallStatic<T>(string methodName, params object[] args)

@@ -11,7 +11,7 @@ namespace UnityEngine
         [NonSerialized] private string m_name = "";
         [NonSerialized] internal bool m_destroyed;
 
-        /// <summary>The object's name (a component's name is its GameObject's).</summary>
+        // A component's name is its GameObject's.
         public string name
         {
             get { return GetName(); }
@@ -21,13 +21,12 @@ namespace UnityEngine
         internal virtual string GetName() { return m_name; }
         internal virtual void SetName(string value) { m_name = value ?? ""; }
 
-        /// <summary>False when the reference is null or the object was destroyed.</summary>
         public static implicit operator bool(Object o)
         {
             return !ReferenceEquals(o, null) && !o.m_destroyed;
         }
 
-        /// <summary>Unity's comparison: a destroyed object equals null.</summary>
+        // Unity's comparison: a destroyed object equals null.
         public static bool operator ==(Object a, Object b)
         {
             bool aMissing = !a;
@@ -70,8 +69,8 @@ namespace UnityEngine
             return copy;
         }
 
-        /// <summary>Destroys at once: a GameObject with its children and components (their coroutines
-        /// stop) leaves its parent; a component leaves its GameObject; anything else is marked destroyed.</summary>
+        // Destroys at once: a GameObject with its children and components (their coroutines stop) leaves
+        // its parent; a component leaves its GameObject; anything else is marked destroyed.
         public static void Destroy(Object obj)
         {
             if (!obj)
@@ -94,14 +93,8 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>A copy at the scene root (see Instantiate(original, parent)).</summary>
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return Instantiate(original, null);
-        }
-
-        /// <summary>Copies a GameObject (or a component's GameObject) with its children and components;
-        /// references inside the copied hierarchy point at the copies. Awake runs on the copies if active.</summary>
+        // Copies a GameObject (or a component's GameObject) with its children and components; references
+        // inside the copied hierarchy point at the copies. Awake runs on the copies if active.
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
             if (!original)
@@ -111,7 +104,6 @@ namespace UnityEngine
             return (T)Cloner.Clone(original, parent);
         }
 
-        /// <summary>The first live object of type T whose GameObject is active in the hierarchy, else null.</summary>
         public static T FindObjectOfType<T>() where T : Object
         {
             foreach (T found in Find<T>())
@@ -121,7 +113,7 @@ namespace UnityEngine
             return null;
         }
 
-        /// <summary>Every live object of type T whose GameObject is active in the hierarchy.</summary>
+        // Live objects whose GameObject is active in the hierarchy.
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             return new List<T>(Find<T>()).ToArray();

@@ -6,17 +6,14 @@ namespace UnityEngine
 {
     public static class PlayerLoop
     {
-        /// <summary>The tween step of each frame (LeanTween subscribes).</summary>
         internal static event Action onTweenStep;
 
-        /// <summary>Raised by Reset (LeanTween drops its tweens).</summary>
         internal static event Action onReset;
 
-        /// <summary>Set by Application.Quit.</summary>
         public static bool QuitRequested { get; set; }
 
-        /// <summary>One frame: time advances by seconds, then 1) Start of the behaviours not started yet,
-        /// 2) Update, 3) coroutines, 4) tweens, 5) this frame's key presses cleared, 6) end-of-frame coroutines.</summary>
+        // One frame: time advances by seconds, then 1) Start of the behaviours not started yet, 2) Update,
+        // 3) coroutines, 4) tweens, 5) this frame's key presses cleared, 6) end-of-frame coroutines.
         public static void RunFrame(float seconds)
         {
             Time.Advance(seconds);
@@ -73,13 +70,11 @@ namespace UnityEngine
             GameObject.s_all.RemoveAll(go => go.m_destroyed);
         }
 
-        /// <summary>Input.GetKeyDown(key) is true during the next RunFrame only.</summary>
         public static void PressKey(KeyCode key)
         {
             Input.Press(key);
         }
 
-        /// <summary>OnApplicationPause(paused) on every live MonoBehaviour active in the hierarchy.</summary>
         public static void SendApplicationPause(bool paused)
         {
             foreach (MonoBehaviour mb in MonoBehaviour.s_all.ToArray())
@@ -91,8 +86,8 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Back to a blank start: every GameObject destroyed, no coroutines, no pending keys,
-        /// QuitRequested false, tweens dropped (onReset), Time at 0.</summary>
+        // Back to a blank start: every GameObject destroyed, no coroutines, no pending keys,
+        // QuitRequested false, tweens dropped (onReset), Time at 0.
         public static void Reset()
         {
             foreach (GameObject go in GameObject.s_all.ToArray())

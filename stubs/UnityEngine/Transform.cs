@@ -39,29 +39,8 @@ namespace UnityEngine
             set { m_localEulerAngles = value; }
         }
 
-        public Transform parent
-        {
-            get { return m_parent; }
-            set { SetParent(value, true); }
-        }
-
-        public int childCount
-        {
-            get { return m_children.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return m_children[index];
-        }
-
-        public void SetParent(Transform parent)
-        {
-            SetParent(parent, true);
-        }
-
-        /// <summary>Reparents (positions are local only, so worldPositionStays changes nothing); the new
-        /// child comes last. Becoming active in the hierarchy runs Awake, becoming inactive stops coroutines.</summary>
+        // Positions are local only, so worldPositionStays changes nothing; the new child comes last.
+        // Becoming active in the hierarchy runs Awake, becoming inactive stops coroutines.
         public void SetParent(Transform parent, bool worldPositionStays)
         {
             if (!parent)
