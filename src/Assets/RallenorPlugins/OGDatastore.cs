@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using System.IO;
 
 public class OGDatastore : BasePlugin
@@ -16,25 +15,8 @@ public class OGDatastore : BasePlugin
 
     public override void Init()
     {
-        GameDb = null;
-
-        if (File.Exists(gameDbFilePath))
-        {
-            try
-            {
-                GameDb = JsonUtility.FromJson<GameDb>(File.ReadAllText(gameDbFilePath));
-            }
-            catch (Exception e)
-            {
-                Debug.LogError("OGDatastore unable to read " + gameDbFilePath + ": " + e.Message);
-            }
-        }
-
-        bool isLoaded = GameDb != null;
-        if (!isLoaded)
-        {
-            GameDb = new GameDb();
-        }
+        bool isLoaded = File.Exists(gameDbFilePath);
+        GameDb = isLoaded ? JsonUtility.FromJson<GameDb>(File.ReadAllText(gameDbFilePath)) : new GameDb();
 
         if (LogEnabled)
         {

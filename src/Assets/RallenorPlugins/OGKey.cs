@@ -1,6 +1,6 @@
 public static class OGKey
 {
-    // Tech switches (static fields, not const: a test may turn them off)
+    // Tech switches: every plugin on
     public static bool EnableTechLogs = true;
     public static bool EnableAllTech = true;
     public static bool EnableOGGoogleAnalytics = true;

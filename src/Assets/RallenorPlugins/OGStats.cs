@@ -37,23 +37,13 @@ public class OGStats : BasePlugin
 
     public override void Init()
     {
-        db = null;
+        m_startTime = Time.realtimeSinceStartup;
 
         if (File.Exists(statsDbFilePath))
         {
-            try
-            {
-                db = JsonUtility.FromJson<OGStatsDb>(File.ReadAllText(statsDbFilePath));
-            }
-            catch (Exception e)
-            {
-                Debug.LogError("OGStats unable to read " + statsDbFilePath + ": " + e.Message);
-            }
+            db = JsonUtility.FromJson<OGStatsDb>(File.ReadAllText(statsDbFilePath));
         }
-
-        m_startTime = Time.realtimeSinceStartup;
-
-        if (db == null)
+        else
         {
             NewDb();
         }
