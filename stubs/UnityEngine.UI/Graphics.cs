@@ -5,20 +5,9 @@ namespace UnityEngine.UI
 {
     public abstract class Graphic : MonoBehaviour
     {
-        private Color m_color = Color.white;
-        private bool m_raycastTarget = true;
+        public Color color { get; set; } = Color.white;
 
-        public Color color
-        {
-            get { return m_color; }
-            set { m_color = value; }
-        }
-
-        public bool raycastTarget
-        {
-            get { return m_raycastTarget; }
-            set { m_raycastTarget = value; }
-        }
+        public bool raycastTarget { get; set; } = true;
 
         public RectTransform rectTransform
         {
@@ -28,23 +17,11 @@ namespace UnityEngine.UI
 
     public class Image : Graphic
     {
-        private Sprite m_sprite;
-
-        public Sprite sprite
-        {
-            get { return m_sprite; }
-            set { m_sprite = value; }
-        }
+        public Sprite sprite { get; set; }
     }
 
     public class Text : Graphic
     {
-        private string m_text = "";
-
-        public string text
-        {
-            get { return m_text; }
-            set { m_text = value; }
-        }
+        public string text { get; set; } = "";
     }
 }

@@ -6,13 +6,7 @@ namespace UnityEngine.UI
     // Only the vertical position (1 = top, 0 = bottom) is kept.
     public class ScrollRect : MonoBehaviour
     {
-        private float m_verticalNormalizedPosition = 1f;
-
-        public float verticalNormalizedPosition
-        {
-            get { return m_verticalNormalizedPosition; }
-            set { m_verticalNormalizedPosition = value; }
-        }
+        public float verticalNormalizedPosition { get; set; } = 1f;
     }
 
     public class Shadow : MonoBehaviour

@@ -10,16 +10,13 @@ namespace UnityEngine
 
     public sealed class AudioSource : Behaviour
     {
-        private AudioClip m_clip;
-        private bool m_loop;
-        private float m_pitch = 1f;
         private float m_volume = 1f;
         private float m_panStereo;
         [NonSerialized] private bool m_isPlaying;
 
-        public AudioClip clip { get { return m_clip; } set { m_clip = value; } }
-        public bool loop { get { return m_loop; } set { m_loop = value; } }
-        public float pitch { get { return m_pitch; } set { m_pitch = value; } }
+        public AudioClip clip { get; set; }
+        public bool loop { get; set; }
+        public float pitch { get; set; } = 1f;
         public float volume { get { return m_volume; } set { m_volume = Mathf.Clamp01(value); } }
         public float panStereo { get { return m_panStereo; } set { m_panStereo = Mathf.Clamp(value, -1f, 1f); } }
 

@@ -4,12 +4,8 @@ namespace UnityEngine
 {
     public sealed class Rigidbody2D : Component
     {
-        private bool m_simulated = true;
-        private float m_gravityScale = 1f;
-        private Vector2 m_velocity;
-
-        public bool simulated { get { return m_simulated; } set { m_simulated = value; } }
-        public float gravityScale { get { return m_gravityScale; } set { m_gravityScale = value; } }
-        public Vector2 velocity { get { return m_velocity; } set { m_velocity = value; } }
+        public bool simulated { get; set; } = true;
+        public float gravityScale { get; set; } = 1f;
+        public Vector2 velocity { get; set; }
     }
 }

@@ -13,31 +13,15 @@ namespace UnityEngine
         [NonSerialized] internal Transform m_parent;
         [NonSerialized] internal readonly List<Transform> m_children = new List<Transform>();
 
-        private Vector3 m_localPosition = Vector3.zero;
-        private Vector3 m_localScale = Vector3.one;
-        private Vector3 m_localEulerAngles = Vector3.zero;
-
         internal Transform()
         {
         }
 
-        public Vector3 localPosition
-        {
-            get { return m_localPosition; }
-            set { m_localPosition = value; }
-        }
+        public Vector3 localPosition { get; set; } = Vector3.zero;
 
-        public Vector3 localScale
-        {
-            get { return m_localScale; }
-            set { m_localScale = value; }
-        }
+        public Vector3 localScale { get; set; } = Vector3.one;
 
-        public Vector3 localEulerAngles
-        {
-            get { return m_localEulerAngles; }
-            set { m_localEulerAngles = value; }
-        }
+        public Vector3 localEulerAngles { get; set; } = Vector3.zero;
 
         // Positions are local only, so worldPositionStays changes nothing; the new child comes last.
         // Becoming active in the hierarchy runs Awake, becoming inactive stops coroutines.
@@ -112,16 +96,10 @@ namespace UnityEngine
 
     public sealed class RectTransform : Transform
     {
-        private Vector2 m_sizeDelta = new Vector2(100f, 100f);
-
         internal RectTransform()
         {
         }
 
-        public Vector2 sizeDelta
-        {
-            get { return m_sizeDelta; }
-            set { m_sizeDelta = value; }
-        }
+        public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
     }
 }
