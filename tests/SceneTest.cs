@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -8,7 +9,7 @@ using Xunit;
 // Each test gets a fresh engine, an empty data folder and the host's scene; the game's log is kept in Log.
 public abstract class SceneTest : IDisposable
 {
-    protected readonly StringWriter Log = new StringWriter();
+    protected readonly StringWriter Log = new LogWriter();
     readonly TextWriter stdout = Console.Out;
 
     protected SceneTest()
@@ -18,11 +19,20 @@ public abstract class SceneTest : IDisposable
         Console.SetOut(Log);
     }
 
-    // Builds the scene and runs the first frame: TechMgr.Start -> GameMgr.Init.
+    // Builds the scene and runs the first frame: TechMgr.Start -> GameMgr.Init. OGGoogleAnalytics.Init goes on
+    // in a Firebase task on another thread: wait until it has logged this user's first open, so no later line
+    // of it lands in the middle of a test.
     protected void Start()
     {
         SceneBuilder.Build();
         PlayerLoop.RunFrame(Commands.FrameTime);
+        string userId = "SetUserId: " + TechMgr.Analytics.m_autoDb.userGuid;
+        SpinWait.SpinUntil(() =>
+        {
+            string log = Log.ToString();
+            int user = log.IndexOf(userId);
+            return user >= 0 && log.IndexOf("App_First_Open", user) > 0;
+        }, 5000);
     }
 
     protected static void Wait(float seconds)
@@ -54,4 +64,12 @@ public abstract class SceneTest : IDisposable
     {
         Console.SetOut(stdout);
     }
+}
+
+// The game's log. Firebase's task also writes to it from another thread: reads and writes take one lock.
+sealed class LogWriter : StringWriter
+{
+    public override void Write(string value) { lock (this) base.Write(value); }
+    public override void WriteLine(string value) { lock (this) base.WriteLine(value); }
+    public override string ToString() { lock (this) return base.ToString(); }
 }

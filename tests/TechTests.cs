@@ -1,7 +1,6 @@
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -56,8 +55,8 @@ public class TechTests : SceneTest
     {
         Start();
         OGGoogleAnalytics analytics = Find<OGGoogleAnalytics>();
-        Assert.True(SpinWait.SpinUntil(() => Log.ToString().Contains("App_First_Open"), 5000));
         string log = Log.ToString();
+        Assert.Contains("App_First_Open", log);
         Assert.Contains(TechMgr.Analytics.m_autoDb.userGuid, log);
         Assert.Contains("country", log);
 
