@@ -1,79 +1,53 @@
 using UnityEngine;
 using System.Collections.Generic;
 
+// The backdoor panel: its rows are shown as log lines, in the order they are added.
 public class OGBackdoorPanelScript : BasePlugin
 {
     public delegate void OnClickEvent();
 
-    public enum RowKind
-    {
-        Title,
-        Button,
-        Spacing
-    }
-
-    public class Row
-    {
-        public RowKind kind;
-        public string label;
-        public OnClickEvent onClick;
-    }
-
     public System.Action onBackdoorAuthorizedDelegate;
 
-    public List<Row> Rows = new List<Row>();
-    public string Status = string.Empty;
-    public bool IsKnobEnabled = false;
-    public bool IsAuthorized = false;
+    private List<KeyValuePair<string, OnClickEvent>> m_buttons = new List<KeyValuePair<string, OnClickEvent>>();
+    private bool m_isKnobEnabled = false;
+    private bool m_isAuthorized = false;
 
     public void AddTitle(string title)
     {
-        Rows.Add(new Row { kind = RowKind.Title, label = title });
         Debug.Log("[Backdoor] " + title);
     }
 
     public void AddButton(string label, OnClickEvent onClick)
     {
-        Rows.Add(new Row { kind = RowKind.Button, label = label, onClick = onClick });
+        m_buttons.Add(new KeyValuePair<string, OnClickEvent>(label, onClick));
         Debug.Log("[Backdoor] button: " + label);
     }
 
     public void AddSpacing()
     {
-        Rows.Add(new Row { kind = RowKind.Spacing, label = string.Empty });
         Debug.Log("[Backdoor]");
     }
 
     public void SetStatus(string status)
     {
-        Status = status;
         Debug.Log("[Backdoor] status: " + status);
     }
 
-    /// <summary>Makes the hidden knob tappable.</summary>
+    // Makes the hidden knob tappable.
     public void EnableKnob()
     {
-        IsKnobEnabled = true;
+        m_isKnobEnabled = true;
     }
 
-    /// <summary>The hidden knob's tap: authorizes the backdoor once.</summary>
+    // The hidden knob's tap: authorizes the backdoor once.
     public void OnKnobClick()
     {
-        if (!IsKnobEnabled)
-        {
-            if (LogEnabled)
-            {
-                Debug.Log("[Backdoor] knob is not enabled");
-            }
-            return;
-        }
-
-        if (IsAuthorized)
+        if (!m_isKnobEnabled || m_isAuthorized)
         {
             return;
         }
 
-        IsAuthorized = true;
+        m_isAuthorized = true;
         Debug.Log("[Backdoor] authorized");
 
         if (onBackdoorAuthorizedDelegate != null)
@@ -82,20 +56,17 @@ public class OGBackdoorPanelScript : BasePlugin
         }
     }
 
-    /// <summary>A row's button press, by its label.</summary>
+    // A row's button press, by its label (the first row with that label).
     public void OnButtonClick(string label)
     {
-        Row row = Rows.Find(item => item.kind == RowKind.Button && item.label == label);
+        int index = m_buttons.FindIndex(button => button.Key == label);
 
-        if (row == null)
+        if (index < 0)
         {
             Debug.Log("[Backdoor] no button: " + label);
             return;
         }
 
-        if (row.onClick != null)
-        {
-            row.onClick();
-        }
+        m_buttons[index].Value();
     }
 }

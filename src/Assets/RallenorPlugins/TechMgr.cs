@@ -31,7 +31,6 @@ public class TechMgr : MonoBehaviour
         CrossSell = new OGCrossSell();
 
         // Plugins, in Init order
-        m_plugins.Clear();
         Datastore = AddPlugin<OGDatastore>();
         Stats = AddPlugin<OGStats>();
         Backdoor = AddPlugin<OGBackdoorPanelScript>();
