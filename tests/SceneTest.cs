@@ -20,18 +20,19 @@ public abstract class SceneTest : IDisposable
     }
 
     // Builds the scene and runs the first frame: TechMgr.Start -> GameMgr.Init. OGGoogleAnalytics.Init goes on
-    // in a Firebase task on another thread: wait until it has logged this user's first open, so no later line
-    // of it lands in the middle of a test.
+    // in a Firebase task on another thread: wait until it has logged this user's last line (the first open, on a
+    // new install), so no later line of it lands in the middle of a test.
     protected void Start()
     {
         SceneBuilder.Build();
+        string lastLine = Db.isVirginDb ? "App_First_Open" : "SetUserProperty: country=";
         PlayerLoop.RunFrame(Commands.FrameTime);
         string userId = "SetUserId: " + TechMgr.Analytics.m_autoDb.userGuid;
         SpinWait.SpinUntil(() =>
         {
             string log = Log.ToString();
             int user = log.IndexOf(userId);
-            return user >= 0 && log.IndexOf("App_First_Open", user) > 0;
+            return user >= 0 && log.IndexOf(lastLine, user) > 0;
         }, 5000);
     }
 

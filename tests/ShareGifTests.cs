@@ -38,7 +38,7 @@ public class ShareGifTests : SceneTest
     }
 
     [Fact]
-    public void IndexFourShowsTheStillImageAndCancelClosesIt()
+    public void IndexFourPlaysTheSequenceInTheShareImageAndCancelClosesIt()
     {
         ShareGIF share = PlayAndFindShareGIF();
         share.SetShareGIF("Title", "Please", share.GIFSpriteSequence, 0.1f, 4, "https://links.example/gif4", ShareGIF.ActionType.Share);
@@ -48,6 +48,7 @@ public class ShareGifTests : SceneTest
         share.ShowShareScene();
         share.ShowThumbAnim();
         Wait(0.5f);
+        Assert.Contains(share.ShareImage.sprite, share.GIFSpriteSequence);
         share.OnCancelBtnClick();
         Assert.Equal(1, Db.NumOfShareClose);
         Assert.False(share.ShareImage.gameObject.activeSelf);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -66,5 +67,6 @@ public class StartTests : SceneTest
         Assert.Equal(firstActive, TechMgr.Stats.db.dateTimeFirstActive);
         Assert.InRange(TechMgr.Stats.AppTimeInSeconds, 0.9f, 1.2f);
         Assert.InRange(TechMgr.Stats.AccumAppTimeInSeconds, 2.9f, 3.3f);
+        Assert.Single(Regex.Matches(Log.ToString(), "App_First_Open"));
     }
 }

@@ -99,6 +99,13 @@ public class TechTests : SceneTest
         Wait(0.1f);
         Assert.True(File.Exists(Application.persistentDataPath + "/Screenshot.png"));
         Assert.Contains("Screenshot Taken", Log.ToString());
+
+        bool storeClosed = false;
+        Find<OGNativeHelper>().onAppStoreCloseDelegate = () => storeClosed = true;
+        backdoor.OnButtonClick("Open Device AppStore");
+        PlayerLoop.SendApplicationPause(true);
+        PlayerLoop.SendApplicationPause(false);
+        Assert.True(storeClosed);
     }
 
     [Fact]

@@ -590,6 +590,7 @@ public class OGNativeHelper : BasePlugin, IOGNativeHelper
         if (!Application.isEditor)
         {
             TechMgr.Backdoor.AddButton("Open Device AppStore", () => {
+                isAppStoreOpened = true;
                 Application.OpenURL("http://www.rentelorstudio.example/testdeeplink.html?deeplink=" + OGKey.DeepLinkScheme);                
             });
 

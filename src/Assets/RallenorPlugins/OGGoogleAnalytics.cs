@@ -19,6 +19,8 @@ public class OGGoogleAnalytics : BasePlugin, IOGGoogleAnalytics
         }
 
         Debug.Log("Sam FirebaseApp Init");
+        // Read now: GameMgr.Init clears it once the new install is saved
+        bool isFirstOpen = TechMgr.Datastore.GameDb.isVirginDb;
         // Perform these Steps in order
         Firebase.FirebaseApp.CheckAndFixDependenciesAsync().ContinueWith(task => 
         {
@@ -49,7 +51,12 @@ public class OGGoogleAnalytics : BasePlugin, IOGGoogleAnalytics
                     });
                 }
                 
-                // Log first open Event
+                // Log first open Event, on the first open only
+                if (!isFirstOpen)
+                {
+                    return;
+                }
+
                 if (LogEnabled)
                 {
                     Debug.Log("First App Open");

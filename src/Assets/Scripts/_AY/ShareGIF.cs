@@ -53,6 +53,8 @@ public class ShareGIF : MonoBehaviour {
             .setOnComplete(() => {
                 if(GIFIndex != 4) 
                     GIFPrefabTmp.GetComponent<GIFComponent>().PlayGIF();
+                else
+                    StartCoroutine(PlayGIF());
                 Singleton<GameMgr>.Instance.canBack = true;
                 Singleton<GameMgr>.Instance.SetCurScene(GameMgr.SceneEnum.RivalModeScene_GIFShareShow);
                 LeanTween.scale(ShareBtnShadowImage.gameObject, Vector3.one * 1.02f, 0.5f)
