@@ -51,7 +51,7 @@ public class OGGoogleAnalytics : BasePlugin, IOGGoogleAnalytics
                     });
                 }
                 
-                // Log first open Event, on the first open only
+                // Log first open Event
                 if (!isFirstOpen)
                 {
                     return;
