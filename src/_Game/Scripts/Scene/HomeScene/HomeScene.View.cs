@@ -7,7 +7,7 @@ public partial class HomeScene : BaseScene
         if (isInit == false)
         {
             isInit = true;
-            ResoltionAdjust();
+            ResolutionAdjust();
         }
         SetViewActive(true);
     }
@@ -27,7 +27,7 @@ public partial class HomeScene : BaseScene
         StartCoroutine(HomeBallAnimation());
         StartCoroutine(NewImageAnim());
         Singleton<GameMgr>.Instance.Audios.PlayBgm(Singleton<GameMgr>.Instance.Audios.HomeSceneBGM);
-        LeanTween.value(gameObject, BgmOpenningAnimationUpdate, 0f, 1f, 1f);
+        LeanTween.value(gameObject, BgmOpeningAnimationUpdate, 0f, 1f, 1f);
     }
 
     protected override void OnViewDisable()
@@ -38,7 +38,7 @@ public partial class HomeScene : BaseScene
     public void OnLetsFightBtnUp()
     {
         Singleton<GameMgr>.Instance.Scenes.PopupAndHideScene<RivalModeScene>();
-        LeanTween.value(gameObject, BgmCloseningAnimationUpdate, 1f, 0f, 0.5f);
+        LeanTween.value(gameObject, BgmClosingAnimationUpdate, 1f, 0f, 0.5f);
         StartCoroutine(HomeTitleHideAnim());
         if (TechMgr.Datastore.GameDb.isTutorialPass)
         {

@@ -202,7 +202,7 @@ public partial class HomeScene : BaseScene
         OnLetsFightBtnClick_CheckSurvey();
     }
 
-    public void ResoltionAdjust()
+    public void ResolutionAdjust()
     {
         TableImage.rectTransform.localScale = Vector3.one * Singleton<GameMgr>.Instance.UIScaleFactor;
     }
@@ -212,12 +212,12 @@ public partial class HomeScene : BaseScene
         LeanTween.textAlpha(TournamentBtnText.rectTransform, 0, 0.5f);
     }
 
-    static private void BgmOpenningAnimationUpdate(float obj)
+    static private void BgmOpeningAnimationUpdate(float obj)
     {
         Singleton<GameMgr>.Instance.Audios.SetBGMVolume(obj);
     }
 
-    private void BallShodowAnimationUpdate(Vector2 obj)
+    private void BallShadowAnimationUpdate(Vector2 obj)
     {
         Home_BallShadowImage.rectTransform.sizeDelta = obj;
     }
@@ -246,12 +246,12 @@ public partial class HomeScene : BaseScene
         }
     }
 
-    private void BallShodowAnimationUpdate2 (Vector2 obj)
+    private void BallShadowAnimationUpdate2 (Vector2 obj)
     {
         Home_BallShadowImage.rectTransform.sizeDelta = obj;
     }
 
-    static private void BgmCloseningAnimationUpdate (float obj)
+    static private void BgmClosingAnimationUpdate (float obj)
     {
         Singleton<GameMgr>.Instance.Audios.SetBGMVolume(obj);
     }
@@ -280,7 +280,7 @@ public partial class HomeScene : BaseScene
         GameObject.FindObjectOfType<RivalModeScene>().SetViewActive(true);
     }
 
-    static private void Bgm_StageOpenningAnimationUpdate (float obj)
+    static private void Bgm_StageOpeningAnimationUpdate (float obj)
     {
         Singleton<GameMgr>.Instance.Audios.SetBGMVolume(obj);
     }

@@ -37,7 +37,7 @@ public partial class Scenes : MonoBehaviour
 
     public void PopupAndHideScene<T>() where T : BaseScene
     {
-        StartCoroutine(WaitPopupAnidHideSnene<T>());
+        StartCoroutine(WaitPopupAndHideScene<T>());
     }
 
     IEnumerator WaitAndPopupScene<T>() where T: BaseScene 
@@ -75,7 +75,7 @@ public partial class Scenes : MonoBehaviour
         }
     }
 
-    IEnumerator WaitPopupAnidHideSnene<T>() where T : BaseScene
+    IEnumerator WaitPopupAndHideScene<T>() where T : BaseScene
     {
         yield return new WaitForEndOfFrame();
         ShowScene<T>();

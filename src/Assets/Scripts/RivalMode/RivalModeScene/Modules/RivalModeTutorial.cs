@@ -144,7 +144,7 @@ public class RivalModeTutorial : MonoBehaviour {
 
 	private WaitForSeconds TutorialBallTrailFrameIntervalSlow = new WaitForSeconds(0.072f);
 
-	private WaitForEndOfFrame TutotrialWaitEndOfFrameDelay = new WaitForEndOfFrame();
+	private WaitForEndOfFrame TutorialWaitEndOfFrameDelay = new WaitForEndOfFrame();
 
 	private bool isInit;
 
