@@ -18,9 +18,9 @@ public partial class TouchTableNotification : MonoBehaviour
 
     IEnumerator touchTableNotificationEffect()
     {
-        LeanTween.value(MaskTrans.gameObject, new System.Action<float>((float obj) => { MaskTrans.sizeDelta = new Vector2(obj, obj); }), 0, 100, 0.3f).setEase(LeanTweenType.easeOutSine);
+        LeanTween.value(MaskTrans.gameObject, (float obj) => { MaskTrans.sizeDelta = new Vector2(obj, obj); }, 0, 100, 0.3f).setEase(LeanTweenType.easeOutSine);
         yield return new WaitForSeconds(0.1f);
-        LeanTween.value(GreenCoverImage.gameObject, new System.Action<float>((float obj) => { GreenCoverImage.sizeDelta = new Vector2(obj, obj); }), 0, 100, 0.3f).setEase(LeanTweenType.easeOutSine);
+        LeanTween.value(GreenCoverImage.gameObject, (float obj) => { GreenCoverImage.sizeDelta = new Vector2(obj, obj); }, 0, 100, 0.3f).setEase(LeanTweenType.easeOutSine);
         yield return new WaitForSeconds(0.3f);
         Reset();
     }

@@ -230,7 +230,7 @@ public partial class HomeScene : BaseScene
         LeanTween.alpha(NewImage.rectTransform, 0, 0.3f);
         LeanTween.textAlpha(TournamentBtnText.rectTransform, 0, 0.3f);
         LeanTween.moveLocalY(TableImage.gameObject, 105, 0.1f);
-        LeanTween.value(TableImage.gameObject, new Action<Vector2>((Vector2 obj) => { TableImage.rectTransform.sizeDelta = obj; }), TableImage.rectTransform.sizeDelta, new Vector2(483, 554), 0.7f).setEase(LeanTweenType.easeInOutQuint)
+        LeanTween.value(TableImage.gameObject, (Vector2 obj) => { TableImage.rectTransform.sizeDelta = obj; }, TableImage.rectTransform.sizeDelta, new Vector2(483, 554), 0.7f).setEase(LeanTweenType.easeInOutQuint)
             .setOnComplete(() => {
                 LeanTween.alpha(Home_BgImage.rectTransform, 0, 0.5f).setOnComplete(() => {
                     TableImage.enabled = false;
@@ -269,7 +269,7 @@ public partial class HomeScene : BaseScene
         LeanTween.alpha(NewImage.rectTransform, 0, 0.3f);
         LeanTween.textAlpha(TournamentBtnText.rectTransform, 0, 0.3f);
         LeanTween.moveLocalY(TableImage.gameObject, 105, 0.1f);
-        LeanTween.value(TableImage.gameObject, new Action<Vector2>((Vector2 obj) => { TableImage.rectTransform.sizeDelta = obj; }), TableImage.rectTransform.sizeDelta, new Vector2(483, 554), 0.7f).setEase(LeanTweenType.easeInOutQuint)
+        LeanTween.value(TableImage.gameObject, (Vector2 obj) => { TableImage.rectTransform.sizeDelta = obj; }, TableImage.rectTransform.sizeDelta, new Vector2(483, 554), 0.7f).setEase(LeanTweenType.easeInOutQuint)
             .setOnComplete(() => {
                 LeanTween.alpha(Home_BgImage.rectTransform, 0, 0.5f).setOnComplete(() => {
                     TableImage.enabled = false;
@@ -299,7 +299,7 @@ public partial class HomeScene : BaseScene
         LeanTween.alpha(NewImage.rectTransform, 0, 0.3f);
         LeanTween.textAlpha(TournamentBtnText.rectTransform, 0, 0.3f);
         LeanTween.moveLocalY(TableImage.gameObject, 105, 0.1f);
-        LeanTween.value(TableImage.gameObject, new Action<Vector2>((Vector2 obj) => { TableImage.rectTransform.sizeDelta = obj; }), TableImage.rectTransform.sizeDelta, new Vector2(483, 554), 0.7f).setEase(LeanTweenType.easeInOutQuint)
+        LeanTween.value(TableImage.gameObject, (Vector2 obj) => { TableImage.rectTransform.sizeDelta = obj; }, TableImage.rectTransform.sizeDelta, new Vector2(483, 554), 0.7f).setEase(LeanTweenType.easeInOutQuint)
             .setOnComplete(() => {
                 LeanTween.alpha(Home_BgImage.rectTransform, 0, 0.5f).setOnComplete(() => {
                     TableImage.enabled = false;
