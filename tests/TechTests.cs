@@ -18,6 +18,7 @@ public class TechTests : SceneTest
         Assert.Equal(-1, pressed);
         PlayerLoop.RunFrame(Commands.FrameTime);
         Assert.Equal(1, pressed);
+        nativeHelper.OnAlertDismissed("0,1");
         nativeHelper.OnAlertDismissed("0,9");
         PlayerLoop.RunFrame(Commands.FrameTime);
         Assert.Equal(1, pressed);

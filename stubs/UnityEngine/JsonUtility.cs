@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): JsonUtility, handing on to System.Text.Json with
-// Unity's rules: public fields only (not [NonSerialized] ones), no properties.
+// Unity's rules: public fields only (not [NonSerialized] ones, nor of system types it does not write), no properties.
 using System;
 using System.Reflection;
 using System.Text.Encodings.Web;
@@ -49,7 +49,7 @@ namespace UnityEngine
             for (int i = info.Properties.Count - 1; i >= 0; i--)
             {
                 FieldInfo field = info.Properties[i].AttributeProvider as FieldInfo;
-                if (field == null || field.IsDefined(typeof(NonSerializedAttribute), false))
+                if (field == null || field.IsDefined(typeof(NonSerializedAttribute), false) || !UnitySerializes(field.FieldType))
                 {
                     info.Properties.RemoveAt(i);
                 }
@@ -60,6 +60,21 @@ namespace UnityEngine
                 Type type = info.Type;
                 info.CreateObject = () => Activator.CreateInstance(type, true);
             }
+        }
+
+        // Unity writes primitives, enums, strings, arrays and lists of what it writes, and types of the game's
+        // own; other system types (DateTime, Dictionary…) it leaves out.
+        private static bool UnitySerializes(Type type)
+        {
+            if (type.IsArray)
+            {
+                return UnitySerializes(type.GetElementType());
+            }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>))
+            {
+                return UnitySerializes(type.GetGenericArguments()[0]);
+            }
+            return type.IsPrimitive || type.IsEnum || type == typeof(string) || type.Assembly != typeof(object).Assembly;
         }
     }
 }

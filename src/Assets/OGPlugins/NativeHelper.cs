@@ -81,8 +81,9 @@ public class OGNativeHelper : BasePlugin, IOGNativeHelper
             	
             	return item.AlertIdx == sender.TagInt;
             });
+            Alerts.Remove(alertData);
             
-            if ( alertData != null )
+            if ( alertData != null && alertData.del != null)
             {
 				alertData.ButtonIndex = sender.dismissedButtonIndex;
             	StartCoroutine(PerformAlertDismissedCallBack(alertData));
@@ -104,6 +105,7 @@ public class OGNativeHelper : BasePlugin, IOGNativeHelper
         Alert alertData = Alerts.Find((alert) => {
             return alert.AlertIdx == intAry[1];
         });
+        Alerts.Remove(alertData);
         
         if ( alertData != null && alertData.del != null)
         {
@@ -512,6 +514,9 @@ public class OGNativeHelper : BasePlugin, IOGNativeHelper
 
     public string GetUniqueDeviceID()
     {
+        #if UNITY_IPHONE && !UNITY_EDITOR
+        return SystemInfo.deviceUniqueIdentifier;
+        #else
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
         var ContentResolver = activity.Call<AndroidJavaObject>("getContentResolver");
@@ -527,6 +532,7 @@ public class OGNativeHelper : BasePlugin, IOGNativeHelper
         string android_id = secure.CallStatic<string>("getString", ContentResolver, "android_id"); 
 
         return android_id;
+        #endif
     }
 
     #endregion
