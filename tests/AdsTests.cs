@@ -53,6 +53,7 @@ public class AdsTests : SceneTest
     [Fact]
     public void AShownBannerBringsTheRemoveAdsHintBackAfterTheRefreshInterval()
     {
+        File.WriteAllText(Application.persistentDataPath + "/Stats.json", "{\"accumAppTimeInSeconds\":600}");
         Start();
         Game.BannerController.Show();
         Game.ShowBannerWithCondition();

@@ -52,6 +52,10 @@ public class AudioTests : SceneTest
         audios.PlayBgm(audios.BGM);
         Assert.False(audios.AudioSources[0].isPlaying);
         Assert.False(audios.AudioSources[1].isPlaying);
+        audios.ResumeBgm();
+        audios.ResumeAll(audios.Lose);
+        Assert.False(audios.AudioSources[0].isPlaying);
+        Assert.False(audios.AudioSources[1].isPlaying);
         audios.EnabledBgm(true);
         Assert.True(audios.AudioSources[0].isPlaying);
     }

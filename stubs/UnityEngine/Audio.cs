@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): audio. AudioClip is blank art; AudioSource keeps its
-// settings and whether it is playing; no sound is made.
+// settings and whether it is playing or paused; no sound is made.
 using System;
 
 namespace UnityEngine
@@ -13,6 +13,7 @@ namespace UnityEngine
         private float m_volume = 1f;
         private float m_panStereo;
         [NonSerialized] private bool m_isPlaying;
+        [NonSerialized] private bool m_isPaused;
 
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
@@ -22,8 +23,9 @@ namespace UnityEngine
 
         public bool isPlaying { get { return m_isPlaying; } }
 
-        public void Play() { m_isPlaying = true; }
-        public void Pause() { m_isPlaying = false; }
-        public void Stop() { m_isPlaying = false; }
+        public void Play() { m_isPlaying = true; m_isPaused = false; }
+        public void Pause() { m_isPaused = m_isPaused || m_isPlaying; m_isPlaying = false; }
+        public void UnPause() { m_isPlaying = m_isPlaying || m_isPaused; m_isPaused = false; }
+        public void Stop() { m_isPlaying = false; m_isPaused = false; }
     }
 }

@@ -74,7 +74,7 @@ public class Audios : MonoBehaviour {
     public void ResumeBgm() {
         AudioSource s_audioSource = AudioSources[0];
         if ( s_audioSource != null ) {
-            s_audioSource.Play();
+            s_audioSource.UnPause();
         }
         
     }
@@ -149,7 +149,7 @@ public class Audios : MonoBehaviour {
     public void ResumeSfx( AudioClip audio ) {
         AudioSource s_audioSource = GetAudioSourceForClip(audio);
         if ( s_audioSource != null ) {
-            s_audioSource.Play();
+            s_audioSource.UnPause();
         }
     }
 
@@ -191,7 +191,7 @@ public class Audios : MonoBehaviour {
     public void ResumeAll( AudioClip audio ) {
         for (int i = 0, size = AudioSources.Length; i < size; i++) {
             AudioSource s_audioSource = AudioSources[i];
-            s_audioSource.Play ();
+            s_audioSource.UnPause ();
         }
     }
 

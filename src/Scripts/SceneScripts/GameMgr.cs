@@ -158,8 +158,8 @@ public class GameMgr : Singleton<GameMgr> {
 			return;
 		}
 		if (IsBannerShow) {
-			if (TechMgr.Stats.AccumAppTimeInSeconds - lastShowRemoveAdsTime > TechMgr.Remote.Config.BannerRefreshInterval) {
-				lastShowRemoveAdsTime = TechMgr.Stats.AccumAppTimeInSeconds;
+			if (TechMgr.Stats.AppTimeInSeconds - lastShowRemoveAdsTime > TechMgr.Remote.Config.BannerRefreshInterval) {
+				lastShowRemoveAdsTime = TechMgr.Stats.AppTimeInSeconds;
 				StartCoroutine (BannerController.ShowRemoveAdsAgain ());
 			}
 			return;

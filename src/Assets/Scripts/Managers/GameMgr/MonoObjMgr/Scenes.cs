@@ -79,6 +79,7 @@ public partial class Scenes : MonoBehaviour
     {
         yield return new WaitForEndOfFrame();
         ShowScene<T>();
+        FindObjectOfType<T>().SetViewActive(false);
     }
 
     public void RestartScenes()
